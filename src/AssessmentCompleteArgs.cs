@@ -4,6 +4,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 namespace SilverlightApplication6 {
+    public delegate void AssessmentCompleteHandler(object sender, AssessmentCompleteArgs e);
+
     /// <summary>
     /// Carries the finished assessment as an XML string, set once in the constructor.
     /// </summary>

@@ -6,6 +6,8 @@ using System.Windows.Media.Animation;
 
 namespace SilverlightApplication6
 {
+    public delegate void QuestionResponseHandler(object sender, QuestionResponseArgs e);
+
     /// <summary>
     /// This carries the answer string a screen reports to the host. It is set once at construction
     /// and can be empty.

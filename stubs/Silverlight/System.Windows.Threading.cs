@@ -1,0 +1,35 @@
+// Stand-in for the Silverlight runtime's DispatcherTimer: it ticks on the UI thread when the host
+// advances the dispatcher's clock (PluginHost.Advance).
+namespace System.Windows.Threading
+{
+    public class DispatcherTimer
+    {
+        /// <summary>
+        /// The time on the dispatcher's clock of the next tick.
+        /// </summary>
+        internal TimeSpan due;
+
+        public TimeSpan Interval { get; set; }
+
+        public event EventHandler Tick;
+
+        public void Start()
+        {
+            due = PluginHost.Now + Interval;
+            if (!PluginHost.Timers.Contains(this))
+            {
+                PluginHost.Timers.Add(this);
+            }
+        }
+
+        public void Stop()
+        {
+            PluginHost.Timers.Remove(this);
+        }
+
+        internal void OnTick()
+        {
+            Tick?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
