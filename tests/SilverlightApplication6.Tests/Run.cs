@@ -19,7 +19,7 @@ namespace SilverlightApplication6.Tests
     /// </summary>
     public class Run
     {
-        public readonly TextWriter Log = TextWriter.Synchronized(new StringWriter());
+        private readonly StringWriter log = new StringWriter();
         public readonly Server Server;
         public readonly Page Page;
 
@@ -34,10 +34,19 @@ namespace SilverlightApplication6.Tests
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Server = new Server(file, port, Log);
-            Page = new Page(Server, Log);
+            TextWriter output = TextWriter.Synchronized(log);
+            Server = new Server(file, port, output);
+            Page = new Page(Server, output);
             // The download's completion.
             PluginHost.Pump(TimeSpan.FromSeconds(10));
+        }
+
+        /// <summary>
+        /// What the host printed besides the screen: requests, message boxes, script calls.
+        /// </summary>
+        public string Log
+        {
+            get { return log.ToString(); }
         }
 
         public string Screen
