@@ -93,7 +93,7 @@ namespace Host
             {
                 TextBlock block => block.Text,
                 Label label => Text(label.Content),
-                Button button => "button " + button.Name + ": " + Text(button.Content),
+                Button button => ("button " + button.Name).TrimEnd() + ": " + Text(button.Content),
                 TextBox box => "text box " + box.Name + ": " + box.Text,
                 CheckBox box => "check box " + box.Name + ": " + (box.IsChecked == true ? "[x]" : "[ ]"),
                 ProgressBar bar => "progress " + bar.Value,

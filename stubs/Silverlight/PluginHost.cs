@@ -22,7 +22,7 @@ namespace System.Windows
         /// </summary>
         public static TimeSpan Now { get; private set; }
 
-        public static UIElement Focused { get; internal set; }
+        internal static UIElement Focused;
 
         public static Action<string> MessageShown;
         public static Action<string, FrameworkElement> StoryboardBegun;
@@ -180,11 +180,6 @@ namespace System.Windows
             public override void Post(SendOrPostCallback d, object state)
             {
                 Queue.Add(() => d(state));
-            }
-
-            public override SynchronizationContext CreateCopy()
-            {
-                return this;
             }
         }
     }

@@ -72,7 +72,6 @@ namespace System.Windows.Controls
     {
         public bool IsEnabled { get; set; } = true;
         public Brush Background { get; set; }
-        public double FontSize { get; set; } = 11;
 
         /// <summary>
         /// Only an element that is shown and enabled, on the page, takes the focus.
