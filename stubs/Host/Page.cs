@@ -54,7 +54,7 @@ namespace Host
             string[] words = command.Split(' ', 2);
             string rest = words.Length > 1 ? words[1] : "";
             string[] nameAndText = rest.Split(' ', 2);
-            UIElement[] live = Live(Main).ToArray();
+            UIElement[] live = Tree(Main).Where(PluginHost.IsLive).ToArray();
             bool done = words[0] switch
             {
                 "click" => live.FirstOrDefault(e => ((FrameworkElement)e).Name == rest || (e is ContentControl c && Text(c.Content) == rest)) is UIElement target && PluginHost.Click(target),
@@ -68,13 +68,9 @@ namespace Host
             }
         }
 
-        private static IEnumerable<UIElement> Live(UIElement element)
+        private static IEnumerable<UIElement> Tree(UIElement element)
         {
-            if (element.Visibility != Visibility.Visible || (element is Control control && !control.IsEnabled))
-            {
-                return Enumerable.Empty<UIElement>();
-            }
-            return PluginHost.Children(element).SelectMany(Live).Prepend(element);
+            return PluginHost.Children(element).SelectMany(Tree).Prepend(element);
         }
 
         private static string Text(object content)
