@@ -91,7 +91,7 @@ namespace Host
                 }
                 else if (File.Exists(file))
                 {
-                    body = File.ReadAllText(file);
+                    body = Read();
                 }
                 else
                 {
