@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Net;
 using System.Windows;
+using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
@@ -452,20 +453,21 @@ namespace SilverlightApplication6
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(xmlUrl, UriKind.Absolute));
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
-            // RequestReady runs later, and it reads testComplete only then, not at the time of
-            // this call.
-            request.BeginGetRequestStream(new AsyncCallback(RequestReady), request);
+            // The assessment is read here, on the UI thread, as it stands at this call; RequestReady
+            // runs later, on another thread.
+            string xml = assessment.getXML(testComplete);
+            request.BeginGetRequestStream(asyncResult => RequestReady(asyncResult, xml), request);
             
         }
-        private void RequestReady(IAsyncResult asyncResult)
+        private void RequestReady(IAsyncResult asyncResult, string xml)
         {
             HttpWebRequest request = (HttpWebRequest)asyncResult.AsyncState;
             Stream stream = request.EndGetRequestStream(asyncResult);
             StreamWriter writer = new StreamWriter(stream);
             
-            // The body is a single form field named assessmentXml. WriteLine adds a trailing
-            // newline.
-            writer.WriteLine("assessmentXml=" + assessment.getXML(testComplete));
+            // The body is a single form field named assessmentXml, its value URL-encoded. WriteLine
+            // adds a trailing newline.
+            writer.WriteLine("assessmentXml=" + HttpUtility.UrlEncode(xml));
             writer.Flush();
             // The request stream must be closed before BeginGetResponse, so that the body is
             // complete when it is sent.
@@ -476,7 +478,18 @@ namespace SilverlightApplication6
         private void ResponseReady(IAsyncResult asyncResult)
         {
             HttpWebRequest request = asyncResult.AsyncState as HttpWebRequest;
-            HttpWebResponse response = (HttpWebResponse)request.EndGetResponse(asyncResult);
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.EndGetResponse(asyncResult);
+            }
+            catch (WebException x)
+            {
+                // An error status or a failed connection: the user is told on the UI thread that
+                // the answers were not saved.
+                Dispatcher.BeginInvoke(() => MessageBox.Show("ERROR SAVING XML: " + x.ToString()));
+                return;
+            }
             Stream stream = response.GetResponseStream();
             StreamReader sr = new StreamReader(stream);
             String strResult = "";

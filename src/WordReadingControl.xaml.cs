@@ -44,13 +44,16 @@ namespace SilverlightApplication6
             switch (e.Key)
             {
                 case Key.D1:
-                    OnQuestionAnswered(sender, new QuestionResponseArgs("1"));
+                    if (button1.Visibility == System.Windows.Visibility.Visible)
+                        OnQuestionAnswered(sender, new QuestionResponseArgs("1"));
                     break;
                 case Key.D2:
-                    OnQuestionAnswered(sender, new QuestionResponseArgs("2"));
+                    if (button2.Visibility == System.Windows.Visibility.Visible)
+                        OnQuestionAnswered(sender, new QuestionResponseArgs("2"));
                     break;
                 case Key.D3:
-                    OnQuestionAnswered(sender, new QuestionResponseArgs("3"));
+                    if (button3.Visibility == System.Windows.Visibility.Visible)
+                        OnQuestionAnswered(sender, new QuestionResponseArgs("3"));
                     break;
                 
                 default:

@@ -35,10 +35,12 @@ namespace SilverlightApplication6
             switch (e.Key)
             {
                 case Key.D1:
-                    OnQuestionAnswered(sender, new QuestionResponseArgs("1"));
+                    if (button1.Visibility == Visibility.Visible)
+                        OnQuestionAnswered(sender, new QuestionResponseArgs("1"));
                     break;
                 case Key.D2:
-                    OnQuestionAnswered(sender, new QuestionResponseArgs("2"));
+                    if (button2.Visibility == Visibility.Visible)
+                        OnQuestionAnswered(sender, new QuestionResponseArgs("2"));
                     break;
 
             }

@@ -32,12 +32,13 @@ namespace SilverlightApplication6
         }
 
         /// <summary>
-        /// Only the top-row digit keys 1 to 4 are matched, not the number pad. They answer even
-        /// while the buttons are still hidden, and unlike the buttons they do not call
-        /// dispose_Timer.
+        /// Only the top-row digit keys 1 to 4 are matched, not the number pad. They answer only
+        /// once the countdown has shown the buttons and stopped the timer.
         /// </summary>
         private void visDiscriminationControl_KeyDown(object sender, KeyEventArgs e)
         {
+            if (countDown > 0)
+                return;
             switch (e.Key)
             {
                 case Key.D1:

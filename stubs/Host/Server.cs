@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -72,12 +73,22 @@ namespace Host
                 }
                 else if (request.HttpMethod == "POST")
                 {
-                    // The client writes the form field as it is, then a newline.
-                    string form = new StreamReader(request.InputStream).ReadToEnd();
-                    if (form.StartsWith("assessmentXml="))
+                    // The form's fields are split by '&' and URL-encoded; the client ends the body
+                    // with a newline.
+                    string form = new StreamReader(request.InputStream).ReadToEnd().TrimEnd('\r', '\n');
+                    string field = form.Split('&').FirstOrDefault(f => f.StartsWith("assessmentXml="));
+                    if (field != null)
                     {
-                        string xml = form.Substring("assessmentXml=".Length).TrimEnd('\r', '\n');
-                        File.WriteAllText(file, xml);
+                        string xml = WebUtility.UrlDecode(field.Substring("assessmentXml=".Length));
+                        try
+                        {
+                            File.WriteAllText(file, xml);
+                        }
+                        catch (Exception)
+                        {
+                            // FILE can't be written: the server's own error.
+                            status = 500;
+                        }
                         lock (Posts)
                         {
                             Posts.Add(xml);

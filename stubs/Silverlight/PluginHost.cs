@@ -24,6 +24,8 @@ namespace System.Windows
 
         internal static UIElement Focused;
 
+        internal static Dispatcher Dispatcher;
+
         public static Action<string> MessageShown;
         public static Action<string, FrameworkElement> StoryboardBegun;
         public static readonly Dictionary<string, Func<object[], object>> Scripts = new Dictionary<string, Func<object[], object>>();
@@ -38,6 +40,7 @@ namespace System.Windows
             Now = TimeSpan.Zero;
             Focused = null;
             context = new UiContext();
+            Dispatcher = new Dispatcher(context);
             SynchronizationContext.SetSynchronizationContext(context);
             application.OnStartup(new StartupEventArgs(initParams));
         }

@@ -1,7 +1,17 @@
 // Stand-in for the Silverlight runtime's bridge to the hosting page: a script function is one that
-// the host defines in PluginHost.Scripts.
+// the host defines in PluginHost.Scripts. HttpUtility hands on to the framework's URL encoding.
+using System.Net;
+
 namespace System.Windows.Browser
 {
+    public static class HttpUtility
+    {
+        public static string UrlEncode(string s)
+        {
+            return WebUtility.UrlEncode(s);
+        }
+    }
+
     public static class HtmlPage
     {
         public static HtmlWindow Window { get; } = new HtmlWindow();

@@ -1,7 +1,25 @@
-// Stand-in for the Silverlight runtime's DispatcherTimer: it ticks on the UI thread when the host
-// advances the dispatcher's clock (PluginHost.Advance).
+// Stand-in for the Silverlight runtime's Dispatcher and DispatcherTimer: what another thread begins
+// on the dispatcher runs when the host pumps (PluginHost.Pump), and a timer ticks on the UI thread
+// when the host advances the dispatcher's clock (PluginHost.Advance).
+using System.Threading;
+
 namespace System.Windows.Threading
 {
+    public class Dispatcher
+    {
+        private readonly SynchronizationContext context;
+
+        internal Dispatcher(SynchronizationContext context)
+        {
+            this.context = context;
+        }
+
+        public void BeginInvoke(Action action)
+        {
+            context.Post(state => action(), null);
+        }
+    }
+
     public class DispatcherTimer
     {
         /// <summary>

@@ -2,6 +2,7 @@
 // drawn or laid out: a value that only changes looks is stored and nothing more.
 using System.Collections.Generic;
 using System.Windows.Input;
+using System.Windows.Threading;
 
 namespace System.Windows
 {
@@ -20,6 +21,11 @@ namespace System.Windows
     public class DependencyObject
     {
         private readonly Dictionary<DependencyProperty, object> values = new Dictionary<DependencyProperty, object>();
+
+        public Dispatcher Dispatcher
+        {
+            get { return PluginHost.Dispatcher; }
+        }
 
         public void SetValue(DependencyProperty dp, object value)
         {

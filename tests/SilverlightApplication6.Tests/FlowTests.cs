@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Windows;
 using System.Xml.Linq;
 using Xunit;
 using static SilverlightApplication6.Tests.Run;
@@ -27,9 +30,10 @@ namespace SilverlightApplication6.Tests
         [Fact]
         public void NewAssessmentStoresEachAnswerAndPostsAtTheSectionChange()
         {
-            Run run = new Run(Set(
-                Section("Introduction", "false", Intro, Element("boolControl", "<text>First</text>")),
-                Section("Reading", "false", Element("boolControl", "<text>Second</text>"))));
+            string set = Set(
+                Section("Introduction", "false", Intro, Element("boolControl", "<text>First: 1+1=2 &amp; 50%</text>")),
+                Section("Reading", "false", Element("boolControl", "<text>Second</text>")));
+            Run run = new Run(set);
             run.Do("click Proceed");
             Assert.Contains("progress 50", run.Screen);
             run.Do("click No");
@@ -37,7 +41,16 @@ namespace SilverlightApplication6.Tests
             Assert.Equal(new[] { "PROCEED", "F", "" }, post.Descendants("response").Select(r => r.Value));
             Assert.Equal(new[] { "true", "false" }, post.Descendants("section").Select(s => s.Attribute("completed").Value));
             Assert.Equal("false", post.Root.Attribute("testComplete").Value);
+            Assert.Equal("First: 1+1=2 & 50%", post.Descendants("text").ElementAt(1).Value);
             Assert.StartsWith("Reading\nprogress 0\nSecond", run.Screen);
+
+            // A post that the server can't store is reported.
+            run = new Run(set);
+            File.Delete(run.Stored);
+            Directory.CreateDirectory(run.Stored);
+            run.Do("click Proceed", "click No").Post(1);
+            PluginHost.Pump(TimeSpan.FromSeconds(10));
+            Assert.Contains("message box: ERROR SAVING XML: ", run.Log);
         }
 
         [Fact]
@@ -83,6 +96,11 @@ namespace SilverlightApplication6.Tests
             Assert.StartsWith("End Of Assessment\nprogress 100", run.Screen);
             run.Do("click View results");
             Assert.Contains("script viewResults:", run.Log);
+
+            // An answer given while the section's post is under way leaves that post as it was.
+            run = new Run(Set(Section("Introduction", "false", Intro), Section("Reading", "false", Element("boolControl", "<text>Q</text>"))));
+            run.Do("click Proceed", "click Yes").Post(2);
+            Assert.Contains(run.Server.Posts, p => XDocument.Parse(p).Root.Attribute("testComplete").Value == "false");
         }
 
         [Fact]

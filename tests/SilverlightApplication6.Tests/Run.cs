@@ -20,12 +20,16 @@ namespace SilverlightApplication6.Tests
     public class Run
     {
         private readonly StringWriter log = new StringWriter();
+        /// <summary>
+        /// The file that the server serves and stores the posted assessment in.
+        /// </summary>
+        public readonly string Stored;
         public readonly Server Server;
         public readonly Page Page;
 
         public Run(string xml)
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            string file = Stored = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             if (xml != null)
             {
                 File.WriteAllText(file, xml);

@@ -79,7 +79,7 @@ namespace SilverlightApplication6.Tests
             run.Do("wait 1");
             Assert.Contains("Which one did you see?\nbutton button1: d b", run.Screen);
             Assert.Equal("2", Answer(run, "click button2"));
-            Assert.Equal("4", Answer(Step("visDiscriminationControl", options), "key D4"));
+            Assert.Equal("4", Answer(Step("visDiscriminationControl", options), "wait 2", "key D4"));
         }
 
         [Fact]
