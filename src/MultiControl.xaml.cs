@@ -35,8 +35,8 @@ namespace SilverlightApplication6
 
         private void Multi_Control_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            // Only keys 1 to 3 answer here; answer "4" comes from button4 alone, and any other key
-            // is ignored.
+            // Only keys 1 to 3 answer here, each while its button is shown; answer "4" comes from
+            // button4 alone, and any other key is ignored.
             switch (e.Key)
             {
                 case Key.D1:

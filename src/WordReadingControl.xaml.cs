@@ -40,7 +40,8 @@ namespace SilverlightApplication6
 
         private void WordReadingControl_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            // Keys 1 to 3 give the same answers as buttons 1 to 3; any other key is ignored.
+            // Keys 1 to 3 give the same answers as buttons 1 to 3, each while its button is
+            // shown; any other key is ignored.
             switch (e.Key)
             {
                 case Key.D1:

@@ -27,8 +27,8 @@ namespace SilverlightApplication6
         }
 
         /// <summary>
-        /// Only the main-row keys 1 and 2 answer, the same way as buttons 1 and 2. There are no
-        /// keys for choices 3 and 4, and number-pad keys are not handled.
+        /// Only the main-row keys 1 and 2 answer, the same way as buttons 1 and 2 and while they
+        /// are shown. There are no keys for choices 3 and 4, and number-pad keys are not handled.
         /// </summary>
         void visAssociationControl_KeyDown(object sender, KeyEventArgs e)
         {
